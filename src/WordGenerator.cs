@@ -272,16 +272,13 @@ namespace OOWordGenerator3
             {
                 Encoding encoding = Encoding.GetEncoding("ISO8859-2");
                 StreamReader reader = new StreamReader(FileName, encoding);
-                // The first line is skipped. Only lines beginning with lowercase 'd' pass, which
-                // makes the uppercase check below never true.
+                // The first line (the word count) is skipped. Words with an upper-case first
+                // letter are skipped when skipUpperCaseFirstLetter is set.
                 reader.ReadLine();
 
                 do
                 {
                     string line = reader.ReadLine();
-                    if (!line.StartsWith("d"))
-                        continue;
-
                     char firstLetter = line[0];
                     if (skipUpperCaseFirstLetter && char.IsUpper(firstLetter))
                         continue;
