@@ -90,7 +90,7 @@ namespace OOWordGenerator3
 
         /// <summary>
         /// A rule applies when its code is among the word's flags and its MustEndPattern matches
-        /// the end of the word with the same character length.
+        /// the end of the word (its start, for a prefix rule) with the same character length.
         /// </summary>
         private List<ForensicsItem> GetPossibleFIs(WordItem wordItem)
         {
@@ -105,6 +105,8 @@ namespace OOWordGenerator3
                     {
                         Regex regex = new Regex(fi.MustEndPattern);
                         string ends = GetEndOfWord(wordItem.Word, fi.MustEndPattern);
+                        if (fi.Type == ForensicsType.Prefix)
+                            ends = wordItem.Word.Substring(0, Math.Min(wordItem.Word.Length, GetCount(fi.MustEndPattern)));
                         Match match = regex.Match(ends);
 
                         if (match.Success)
@@ -133,7 +135,7 @@ namespace OOWordGenerator3
             foreach (ForensicsItem fi in foris)
             {
                 word = GenerateWordNormal(baseWordItem, fi);
-                if (!result.Contains(word))
+                if (word != null && !result.Contains(word))
                     result.Add(word);
             }
 
@@ -147,9 +149,12 @@ namespace OOWordGenerator3
                 string word = wi.Word;
 
                 // The text "0" means nothing is removed. When Remove does not match the word's end
-                // (or start, for a prefix rule), the base becomes empty and only NewValue is left.
+                // (or start, for a prefix rule), the rule gives no word.
                 if (!fi.Remove.Equals("0"))
                     word = GetBaseWordToAppendNewValue(word, fi);
+
+                if (word == null)
+                    return null;
 
                 if (fi.Type == ForensicsType.Suffix)
                 {
@@ -158,8 +163,8 @@ namespace OOWordGenerator3
                 }
                 else
                 {
-                    // Prefix rules add NewValue even when it is "0".
-                    word = fi.NewValue + word;
+                    if (fi.NewValue != "0")
+                        word = fi.NewValue + word;
                 }
 
                 return word;
@@ -172,7 +177,7 @@ namespace OOWordGenerator3
 
         private string GetBaseWordToAppendNewValue(string word, ForensicsItem fi)
         {
-            string result = string.Empty;
+            string result = null;
             if (fi.Type == ForensicsType.Prefix)
             {
                 if (word.StartsWith(fi.Remove))
@@ -240,10 +245,11 @@ namespace OOWordGenerator3
 
         public void LoadFis(string FileName)
         {
+            StreamReader reader = null;
             try
             {
                 Encoding encoding = Encoding.GetEncoding("ISO8859-2");
-                StreamReader reader = new StreamReader(FileName, encoding);
+                reader = new StreamReader(FileName, encoding);
                 // The first two lines of the rule file are skipped as a header.
                 reader.ReadLine();
                 reader.ReadLine();
@@ -263,15 +269,18 @@ namespace OOWordGenerator3
             catch (Exception exp)
             {
                 Program.WriteLine(exp.Message);
+                if (reader != null)
+                    reader.Close();
             }
         }
 
         public void LoadWords(string FileName, bool skipUpperCaseFirstLetter = true)
         {
+            StreamReader reader = null;
             try
             {
                 Encoding encoding = Encoding.GetEncoding("ISO8859-2");
-                StreamReader reader = new StreamReader(FileName, encoding);
+                reader = new StreamReader(FileName, encoding);
                 // The first line (the word count) is skipped. Words with an upper-case first
                 // letter are skipped when skipUpperCaseFirstLetter is set.
                 reader.ReadLine();
@@ -295,6 +304,8 @@ namespace OOWordGenerator3
             catch (Exception ex)
             {
                 Program.WriteLine(ex.Message);
+                if (reader != null)
+                    reader.Close();
             }
         }
 

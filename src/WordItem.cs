@@ -20,11 +20,9 @@ namespace OOWordGenerator3
 
             try
             {
-                string[] pars = line.Split('/');
+                string[] pars = line.Split(new char[] { '/' }, 2);
                 item = new WordItem();
                 item.Word = pars[0];
-                // A line with two or more slashes keeps an empty Codes string, so no affix rules
-                // apply to it.
                 if (pars.Length == 2)
                     item.Codes = pars[1];
                 else

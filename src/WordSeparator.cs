@@ -584,7 +584,8 @@ namespace OOWordGenerator3
 
         /// <summary>
         /// Splits the extensions by their prefix of the base word's length plus delka and writes
-        /// one entry for each distinct prefix.
+        /// one entry for each distinct prefix, and one more for a prefix that is a word and takes
+        /// a lone suffix.
         /// </summary>
         private List<string> getOpravenyNaStejnyZacatekSufixu(string zakladniSlovo, int delka, List<string> dalsi)
         {
@@ -604,6 +605,9 @@ namespace OOWordGenerator3
 
                     if (currentIndex == -1)
                     {
+                        // A prefix that is itself a word keeps an entry of its own.
+                        if (data.Contains(word))
+                            result.Add(word + ";0;1");
                         word = word + suffixes;
                         currentIndex = 0;
                     }
@@ -653,9 +657,7 @@ namespace OOWordGenerator3
             {
                 if (s.StartsWith(word))
                 {
-                    // Replace removes every occurrence of word, not only the leading one, so a
-                    // stem repeated inside the word also cuts the suffix.
-                    string nonWord = s.Replace(word, "");
+                    string nonWord = s.Substring(word.Length);
 
                     if (nonWord.Length > 0)
                         sb.Append(nonWord + ",");

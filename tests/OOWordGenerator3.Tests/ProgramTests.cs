@@ -40,7 +40,7 @@ namespace OOWordGenerator3.Tests
             Assert.Equal(new[] {
                 "dub", "dubem", "dubu", "duby", "dům",
                 "kočka", "kočkami", "kočkou", "kočku", "kočky",
-                "malý", "nemalý",
+                "les", "lesní", "lesník", "malý", "nemalý", "to", "tom", "toto",
             }, Read(folder, "COMPLETE.txt"));
         }
 
@@ -49,9 +49,11 @@ namespace OOWordGenerator3.Tests
         {
             string folder = Run(Path.Combine(Data, "sample.aff"));
 
-            Assert.Equal(new[] { "dub;1;1", "dům;0;1", "kočk;2;0", "malý;0;1", "nemalý;0;1" },
-                Read(folder, "list.txt"));
-            Assert.Equal(new[] { "1;em,u,y", "2;a,ami,ou,u,y" }, Read(folder, "suffy.txt"));
+            Assert.Equal(new[] {
+                "dub;1;1", "dům;0;1", "kočk;2;0", "lesní;0;1", "lesník;0;1", "les;0;1",
+                "malý;0;1", "nemalý;0;1", "to;3;1",
+            }, Read(folder, "list.txt"));
+            Assert.Equal(new[] { "1;em,u,y", "2;a,ami,ou,u,y", "3;m,to" }, Read(folder, "suffy.txt"));
         }
 
         [Fact]
@@ -59,12 +61,14 @@ namespace OOWordGenerator3.Tests
         {
             string[] log = Read(Run(Path.Combine(Data, "sample.aff")), "log.txt");
 
-            Assert.Equal(5, log.Length);
+            Assert.Equal(7, log.Length);
             Assert.Equal("[GenACompWords] Counter:   0K, Slov:   5, Prefix: kočka", log[0]);
             Assert.StartsWith("[GenWordSeparator] Prefix:d, PocetKompr:     2, PocetPlny:     5, Pomer:", log[1]);
             Assert.StartsWith("[GenWordSeparator] Prefix:k, PocetKompr:     1, PocetPlny:     5, Pomer:", log[2]);
-            Assert.StartsWith("[GenWordSeparator] Prefix:m, PocetKompr:     1, PocetPlny:     1, Pomer:", log[3]);
-            Assert.StartsWith("[GenWordSeparator] Prefix:n, PocetKompr:     1, PocetPlny:     1, Pomer:", log[4]);
+            Assert.StartsWith("[GenWordSeparator] Prefix:l, PocetKompr:     3, PocetPlny:     3, Pomer:", log[3]);
+            Assert.StartsWith("[GenWordSeparator] Prefix:m, PocetKompr:     1, PocetPlny:     1, Pomer:", log[4]);
+            Assert.StartsWith("[GenWordSeparator] Prefix:n, PocetKompr:     1, PocetPlny:     1, Pomer:", log[5]);
+            Assert.StartsWith("[GenWordSeparator] Prefix:t, PocetKompr:     1, PocetPlny:     3, Pomer:", log[6]);
         }
 
         [Fact]
@@ -73,7 +77,8 @@ namespace OOWordGenerator3.Tests
             string folder = Run(Path.Combine(Data, "missing.aff"));
 
             Assert.Contains(Read(folder, "log.txt"), line => line.Contains("missing.aff"));
-            Assert.Equal(new[] { "dub", "dům", "kočka", "malý" }, Read(folder, "COMPLETE.txt"));
+            Assert.Equal(new[] { "dub", "dům", "kočka", "les", "lesní", "lesník", "malý", "to", "tom", "toto" },
+                Read(folder, "COMPLETE.txt"));
         }
     }
 }
