@@ -104,9 +104,9 @@ namespace OOWordGenerator3
                     if (fi.Code.Equals(c))
                     {
                         Regex regex = new Regex(fi.MustEndPattern);
-                        string ends = GetEndOfWord(wordItem.Word, fi.MustEndPattern);
-                        if (fi.Type == ForensicsType.Prefix)
-                            ends = wordItem.Word.Substring(0, Math.Min(wordItem.Word.Length, GetCount(fi.MustEndPattern)));
+                        string ends = fi.Type == ForensicsType.Prefix
+                            ? wordItem.Word.Substring(0, Math.Min(wordItem.Word.Length, GetCount(fi.MustEndPattern)))
+                            : GetEndOfWord(wordItem.Word, fi.MustEndPattern);
                         Match match = regex.Match(ends);
 
                         if (match.Success)
