@@ -58,7 +58,7 @@ namespace OOWordGenerator3
 
                 char Code = lineParts[1][0];//- letter of the affix
                 string Remove = lineParts[2];//- remove
-                string NewValue = lineParts[3];//- новое значение
+                string NewValue = lineParts[3];//- add
                 // A header line such as 'SFX Q Y 1' has a nonzero count in the fourth field, so it
                 // yields no item. A rule whose add part is "0" still parses.
                 if (char.IsDigit(NewValue[0]) && NewValue[0] != '0')
