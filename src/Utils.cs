@@ -25,7 +25,7 @@ namespace OOWordGenerator3
             return sb.ToString();
         }
 
-        public static bool StartsWhite(string a, string b)
+        public static bool StartsWith(string a, string b)
         {
             a = RemoveDiacritics(a);
             b = RemoveDiacritics(b);
@@ -61,7 +61,7 @@ namespace OOWordGenerator3
         /// Words without diacritics come first, then words with them, each group in default culture
         /// order.
         /// </summary>
-        public static List<string> SpeacialSort(List<string> data)
+        public static List<string> SpecialSort(List<string> data)
         {
             List<string> withoutD = new List<string>();
             List<string> withD = new List<string>();
