@@ -98,9 +98,7 @@ namespace OOWordGenerator3
             // Separation runs only after the complete list has been saved.
             wg.StartWordSeparation();
 
-            string outDir = pars.outFolder;
-
-            wg.SaveResult(outDir);
+            wg.SaveResult(pars.outFolder);
         }
 
         /// <summary>

@@ -96,8 +96,7 @@ namespace OOWordGenerator3
         {
             List<ForensicsItem> result = new List<ForensicsItem>();
 
-            char[] chars = wordItem.Codes.ToCharArray();
-            foreach (char c in chars)
+            foreach (char c in wordItem.Codes)
             {
                 Func<ForensicsItem, bool> nactiFI = fi =>
                 {

@@ -487,7 +487,7 @@ namespace OOWordGenerator3
 
                     // Counts are made for every prefix length of every suffix, so the same
                     // beginning appears several times; the DistinctList keeps each one once.
-                    inf.cetnost = sufy.Where(q => q.StartsWith(inf.suffix)).ToList().Count();
+                    inf.cetnost = sufy.Count(q => q.StartsWith(inf.suffix));
 
                     result.Add(inf);
                 }
@@ -530,7 +530,7 @@ namespace OOWordGenerator3
             List<string> zname = new List<string>();
             foreach (string suf in pripony)
             {
-                int pocPritp = sufy.Where(a => a.StartsWith(suf)).ToList().Count;
+                int pocPritp = sufy.Count(a => a.StartsWith(suf));
                 if (pocPritp > 3)
                     zname.Add(suf);
             }
@@ -633,7 +633,7 @@ namespace OOWordGenerator3
         private int OpravaProShodneZnakyVeVsechDalsich(string word, List<string> dalsi)
         {
             // Throws on an empty list; callers only reach it with at least two extensions.
-            int maximalni_delka = dalsi.Select(q => new { x = q.Length }).Select(a => a.x).Min();
+            int maximalni_delka = dalsi.Select(q => q.Length).Min();
             int mozna_delka = 0;
             for (int i = word.Length + 1; i <= maximalni_delka; i++)
             {
@@ -680,9 +680,7 @@ namespace OOWordGenerator3
         /// </summary>
         private List<string> GetDistinctPrefixes(List<string> data, int len)
         {
-            List<string> prefixy;
-            prefixy = data.Select(q => new { index = q, prefix = q.Substring(0, len) })
-                      .Select(a => a.prefix).Distinct().ToList();
+            List<string> prefixy = data.Select(q => q.Substring(0, len)).Distinct().ToList();
             prefixy.Sort();
 
             return prefixy;
