@@ -16,7 +16,7 @@ namespace OOWordGenerator3
         DistinctList<string> Suffixy = new DistinctList<string>();
         DistinctList<string> Result = new DistinctList<string>();
 
-        Comparer2 cbl = new Comparer2();
+        Comparer2 comparer = new Comparer2();
         /// <summary>
         /// Recursion depth of GetPrefixed; it limits nesting to two levels and shows progress only
         /// at the top level.
@@ -349,7 +349,7 @@ namespace OOWordGenerator3
                 Polozka polozka = new Polozka();
                 polozka.zaklad = sa[0];
                 polozka.idSuffix = Convert.ToInt32(sa[1]);
-                polozka.isbwu = Convert.ToInt32(sa[2]);
+                polozka.isWord = Convert.ToInt32(sa[2]);
                 if (!dynList.ContainsKey(polozka.zaklad))
                 {
                     dynList.Add(polozka.zaklad, polozka);
@@ -368,9 +368,9 @@ namespace OOWordGenerator3
                     else
                         throw new Exception("Chyba");
 
-                    if (polozkaExist.isbwu == 0 && polozka.isbwu == 1)
+                    if (polozkaExist.isWord == 0 && polozka.isWord == 1)
                     {
-                        polozkaExist.isbwu = polozka.isbwu;
+                        polozkaExist.isWord = polozka.isWord;
                     }
                 }
             }
@@ -379,7 +379,7 @@ namespace OOWordGenerator3
             foreach (string klic in dynList.Keys)
             {
                 Polozka item = dynList[klic];
-                result.Add(string.Format("{0};{1};{2}", item.zaklad, item.idSuffix, item.isbwu));
+                result.Add(string.Format("{0};{1};{2}", item.zaklad, item.idSuffix, item.isWord));
             }
             return result;
         }
@@ -589,18 +589,18 @@ namespace OOWordGenerator3
         /// </summary>
         private List<string> getOpravenyNaStejnyZacatekSufixu(string zakladniSlovo, int delka, List<string> dalsi)
         {
-            List<string> pp = GetDistinctPrefixes(dalsi, zakladniSlovo.Length + delka);
+            List<string> prefixes = GetDistinctPrefixes(dalsi, zakladniSlovo.Length + delka);
             List<string> result = new List<string>();
 
-            foreach (string prefix in pp)
+            foreach (string prefix in prefixes)
             {
-                List<string> trb = dalsi.Where(q => q.StartsWith(prefix) && !q.Equals(prefix)).ToList();
+                List<string> nextItems = dalsi.Where(q => q.StartsWith(prefix) && !q.Equals(prefix)).ToList();
 
                 string word = prefix;
                 int currentIndex = 0;
-                if (trb.Count != 0)
+                if (nextItems.Count != 0)
                 {
-                    string suffixes = GetSuffixes(word, trb);
+                    string suffixes = GetSuffixes(word, nextItems);
                     currentIndex = addSuffix(suffixes);
 
                     if (currentIndex == -1)
@@ -637,8 +637,8 @@ namespace OOWordGenerator3
             int mozna_delka = 0;
             for (int i = word.Length + 1; i <= maximalni_delka; i++)
             {
-                List<string> pp = GetDistinctPrefixes(dalsi, i);
-                if (pp.Count == 1)
+                List<string> prefixes = GetDistinctPrefixes(dalsi, i);
+                if (prefixes.Count == 1)
                     mozna_delka = i;
                 else
                     break;
@@ -704,7 +704,7 @@ namespace OOWordGenerator3
         {
             public string zaklad = string.Empty;
             public int idSuffix = 0;
-            public int isbwu = 0;
+            public int isWord = 0;
         }
     }
 }
