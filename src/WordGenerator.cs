@@ -117,8 +117,7 @@ namespace OOWordGenerator3
                         return false;
                 };
 
-                List<ForensicsItem> fis = ForensicItems.Where(nactiFI).ToList();
-                result.AddRange(fis);
+                result.AddRange(ForensicItems.Where(nactiFI));
             }
 
             return result;

@@ -271,8 +271,7 @@ namespace OOWordGenerator3
                 string word = copyData[0];
                 // Words that extend the current word; copyData is sorted, so these directly follow
                 // it.
-                var nis = copyData.Where(q => q.StartsWith(word) && !q.Equals(word));
-                List<string> NextItems = nis.ToList();
+                List<string> NextItems = copyData.Where(q => q.StartsWith(word) && !q.Equals(word)).ToList();
 
 
                 if (counter % 50 == 0 && hloubkaStacku == 1)
@@ -290,9 +289,7 @@ namespace OOWordGenerator3
                 if (NextItems.Count < 2)
                 {
                     string subWord = word.Substring(0, word.Length - 1);
-                    var Next2Items = copyData.Where(q => q.StartsWith(subWord) && !q.Equals(subWord));
-
-                    List<string> Next2 = Next2Items.ToList();
+                    List<string> Next2 = copyData.Where(q => q.StartsWith(subWord) && !q.Equals(subWord)).ToList();
                     // The bounds keep recursion to mid-sized groups, and the depth check stops it
                     // after two levels.
                     if (Next2.Count > 4 && Next2.Count < 25 && hloubkaStacku < 3)
