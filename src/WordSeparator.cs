@@ -603,7 +603,7 @@ namespace OOWordGenerator3
                     if (currentIndex == -1)
                     {
                         // A prefix that is itself a word keeps an entry of its own.
-                        if (data.Contains(word))
+                        if (jeSlovo(word).Equals("1"))
                             result.Add(word + ";0;1");
                         word = word + suffixes;
                         currentIndex = 0;
